@@ -46,7 +46,7 @@ namespace Common.Support.Extensions
                 return null;
             }
 
-            if (inputString.Length > 1)
+            if (inputString.Length > 0)
             {
                 return char.ToUpper(inputString[0]) + inputString.Substring(1);
             }
