@@ -53,11 +53,11 @@ namespace Common.Support.Tests
         [Fact]
         public void ToHTML_WithHeader_RendersTitleHeaderTaggedUntaggedAndIdFieldsInOrder()
         {
-            var html = Json.ToHTML("Listing", JsonToHtmlExtensions.HTMLLayout.Basic1, typeof(Listing).GetTypeInfo(), "header");
+            var html = Json.ToHTML("Homes & Land", JsonToHtmlExtensions.HTMLLayout.Basic1, typeof(Listing).GetTypeInfo(), "header");
 
             Assert.Equal(Lines(
                 "<div class=\"formatted-object\"><span class=\"formatted-object-header\">",
-                "<span class=\"formatted-object-title\">Listing</span>",
+                "<span class=\"formatted-object-title\">Homes &amp; Land</span>",
                 "<span class=\"formatted-object-header-fields\"><span class=\"header-title-fieldname\">Street Address</span><span class=\"header-title-fieldvalue\">12 &lt;Elm&gt; St</span>",
                 "</span>",
                 "</span>",

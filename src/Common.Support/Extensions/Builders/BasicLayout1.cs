@@ -15,7 +15,7 @@ namespace Common.Support.Extensions.Builders
         {
             //main header area
             htmlBuilder.AppendLine("<span class=\"formatted-object-header\">")
-               .AppendLine($"<span class=\"formatted-object-title\">{cardName}</span>");
+               .AppendLine($"<span class=\"formatted-object-title\">{WebUtility.HtmlEncode(cardName)}</span>");
 
             var mainHeaderFields = propertyTagAttributes
                 .Join(jsonObject.Properties(),
