@@ -27,11 +27,6 @@ namespace Common.Support.Extensions.Builders
                         dataObject = dataObject
                     })
                 .Where(p => !string.IsNullOrEmpty(p.taggedProperty.Value?.Tag) && p.taggedProperty.Value.Tag.StartsWith(headerTagPropertyName))
-                .Select(p => new
-                {
-                    taggedProperty = p.taggedProperty,
-                    dataObject = p.dataObject
-                })
                 .ToList();
 
             if (mainHeaderFields.Any())
@@ -73,12 +68,7 @@ namespace Common.Support.Extensions.Builders
                         taggedProperty = taggedProperty,
                         dataObject = dataObject
                     })
-                .Where(p => !string.IsNullOrEmpty(p.taggedProperty.Value?.Tag) && p.taggedProperty.Value.Tag.ToLower() == "id")
-                .Select(p => new
-                {
-                    taggedProperty = p.taggedProperty,
-                    dataObject = p.dataObject
-                });
+                .Where(p => !string.IsNullOrEmpty(p.taggedProperty.Value?.Tag) && p.taggedProperty.Value.Tag.ToLower() == "id");
 
             foreach (var idTaggedProperty in idTaggedProperties)
             {
@@ -132,12 +122,7 @@ namespace Common.Support.Extensions.Builders
                         dataObject = dataObject
                     })
                 .Where(p => !string.IsNullOrEmpty(p.taggedProperty.Value?.Tag) && 
-                	!p.taggedProperty.Value.Tag.StartsWith(headerTagPropertyName) && p.taggedProperty.Value.Tag.ToLower() != "id")
-                .Select(p => new
-                {
-                    taggedProperty = p.taggedProperty,
-                    dataObject = p.dataObject
-                });
+                	!p.taggedProperty.Value.Tag.StartsWith(headerTagPropertyName) && p.taggedProperty.Value.Tag.ToLower() != "id");
 
             foreach (var taggedProperty in bodyTaggedProperties)
             {
