@@ -83,14 +83,14 @@ namespace Common.Support.Extensions
                         prop.Name,
                         prop.GetCustomAttributes(typeof(PropertyTagAttribute)).FirstOrDefault() as PropertyTagAttribute));
 
-            IEnumerable<KeyValuePair<string, PropertyTagAttribute>> baseType =
+            IEnumerable<KeyValuePair<string, PropertyTagAttribute>> baseTypeProperties =
                 pocoTypeInfo.BaseType.GetTypeInfo().DeclaredProperties.Select(
                     prop =>
                     new KeyValuePair<string, PropertyTagAttribute>(
                         prop.Name,
                         prop.GetCustomAttributes(typeof(PropertyTagAttribute)).FirstOrDefault() as PropertyTagAttribute));
 
-            return objectProperties.Union(baseType).ToDictionary(pair => pair.Key, pair => pair.Value);
+            return objectProperties.Union(baseTypeProperties).ToDictionary(pair => pair.Key, pair => pair.Value);
         }
     }
 }
